@@ -96,7 +96,7 @@ namespace StartSize
 				leftWidth = value;
 				// Only the stretched piece changes width. For example, a LeftWidth of 300 gives
 				// 300 >> 1 = 150, minus 14 = 136 pixels. OnResize then moves every piece to its
-				// right, and because ResizeRedraw is set, the control repaints.
+				// right and repaints the control.
 				lmDestRectangle.Width = (leftWidth >> 1) - 14;
 				this.OnResize(null);
 			}
@@ -287,6 +287,7 @@ namespace StartSize
 			this.l2r2DestRectangle.Y = this.lDestRectangle.Y;
 			this.r2DestRectangle.Y = this.lDestRectangle.Y;
 
+			this.Invalidate();
 			base.OnResize(e);
 		}
 
