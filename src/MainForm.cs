@@ -250,12 +250,12 @@ namespace StartSize
                     string[] versionAndUrl = tmp.Split(';');
                     if (versionAndUrl.Length != 2)
                         continue;
+                    if (!versionAndUrl[1].StartsWith("http://"))
+                        continue;
+                    if (versionAndUrl[0].Length < 7 || versionAndUrl[0].Length > 8)
+                        continue;
                     absoluteVersion = versionAndUrl[0];
                     url = versionAndUrl[1];
-                    if (!url.StartsWith("http://"))
-                        continue;
-                    if (absoluteVersion.Length < 7 || absoluteVersion.Length > 8)
-                        continue;
                     break;
                 }
                 catch
