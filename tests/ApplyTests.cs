@@ -29,7 +29,7 @@ namespace StartSize.Tests
             Assert.Equal(new[] { "320", "320", "432", "432", "170", "170", "261", "490" },
                 new[] { Digits(Left), Digits(Left + 8), Digits(B), Digits(B + 8), Digits(Right), Digits(Right + 8), Digits(Recent), Digits(Search) });
             Assert.Equal(original, File.ReadAllBytes(Mui + ".backup"));
-            Assert.False(File.Exists(Path.Combine(System.Environment.GetEnvironmentVariable("temp"), "mui.tmp")));
+            Assert.False(File.Exists(Paths.Generated));
             OnUiThread(() => Pump(() => File.Exists(ShutdownLog)));
             Assert.Equal("shutdown.exe -r -t 0", File.ReadAllText(ShutdownLog).Trim());
         }
@@ -41,13 +41,7 @@ namespace StartSize.Tests
             OnUiThread(() =>
             {
                 MainForm form = Open();
-                using (Dialogs dialogs = new Dialogs(dialog =>
-                {
-                    if (Get<Label>(dialog, "messageLabel").Text != Labels.GetString("buildingCache"))
-                        return false;
-                    Click(dialog, "cancelButton");
-                    return true;
-                }))
+                using (Dialogs dialogs = new Dialogs(CancelTheCacheBuild))
                 {
                     Get<TrackBar>(form, "leftTrackBar").Value = 320;
                     Click(form, "applyButton");
@@ -69,16 +63,7 @@ namespace StartSize.Tests
             OnUiThread(() =>
             {
                 MainForm form = Open();
-                using (Dialogs dialogs = new Dialogs(dialog =>
-                {
-                    if (!(dialog is WorkingForm))
-                        dialog.DialogResult = DialogResult.Yes;
-                    else if (Get<Label>(dialog, "messageLabel").Text == Labels.GetString("buildingCache"))
-                        Click(dialog, "cancelButton");
-                    else
-                        return false;
-                    return true;
-                }))
+                using (Dialogs dialogs = new Dialogs(CancelTheCacheBuild))
                 {
                     Click(form, "restoreButton");
                     Assert.Equal(2, dialogs.Seen.Count);

@@ -161,6 +161,21 @@ namespace StartSize.Tests
             Get<Button>(form, button).PerformClick();
         }
 
+        /// <summary>
+        /// Clicks the working dialog's Cancel once it rebuilds the cache, and answers any other
+        /// dialog with Yes.
+        /// </summary>
+        protected static bool CancelTheCacheBuild(Form dialog)
+        {
+            if (!(dialog is WorkingForm))
+                dialog.DialogResult = DialogResult.Yes;
+            else if (Get<Label>(dialog, "messageLabel").Text == Labels.GetString("buildingCache"))
+                Click(dialog, "cancelButton");
+            else
+                return false;
+            return true;
+        }
+
         /// <summary>Answers each dialog but the working one with the next result, in order.</summary>
         protected static Func<Form, bool> Answer(params DialogResult[] results)
         {

@@ -101,7 +101,7 @@ namespace StartSize.Tests
                 form.Close();
             });
         }
-    
+
         [Fact]
         public void ApplyingATemplatesWidthsRemovesTheUserTemplate()
         {
