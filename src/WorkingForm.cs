@@ -53,7 +53,7 @@ namespace StartSize
 
 		private void cancelButton_Click(object sender, EventArgs e)
 		{
-			if (process != null)
+			if (process != null && !process.HasExited)
 			{
 				process.Kill();
 			}
@@ -140,6 +140,8 @@ namespace StartSize
 		private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			process = null;
+			if (e.Error != null)
+				MessageBox.Show(this, e.Error.Message, new ResourceManager("StartSize.Properties.Errors", typeof(WorkingForm).Assembly).GetString("error"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			Close();
 		}
 
