@@ -187,8 +187,7 @@ namespace StartSize
         public virtual void GenerateMUI(int leftWidth, int rightWidth, int recentWidth, int searchWidth)
         {
             // Offsets point at UTF-16 digits. The 3-digit value at AIndexes[0] is added to
-            // leftWidth for BIndexes: 100 and 300 give 400. A number shorter than its slot leaves
-            // the old trailing digits in place.
+            // leftWidth for BIndexes: 100 and 300 give 400.
             Byte[] buffer = ResourceReader.Instance.Info.AeroMsstylesMui;
 
             //узнаю ширину кнопки
@@ -224,8 +223,12 @@ namespace StartSize
         protected void WriteValue(int value, Byte[] buffer, int startIndex)
         {
             // Each digit goes into the low byte of a UTF-16 character, and the high byte is left
-            // as it is. Writing 250 at offset 10 sets bytes 10, 12 and 14.
-            char[] numbers = value.ToString().ToCharArray();
+            // as it is. Writing 250 at offset 10 sets bytes 10, 12 and 14. The slot holds three
+            // digits, as ReadValue reads them: a shorter number gets leading zeros, and a longer
+            // one would overwrite the bytes after the slot, so it is refused.
+            char[] numbers = value.ToString("000").ToCharArray();
+            if (numbers.Length > 3)
+                throw new Exception("The width " + value + " doesn't fit in three digits.");
             for (int i = 0; i < numbers.Length; i++)
                 buffer[i * 2 + startIndex] = (Byte)numbers[i]; //Записываем цифры
         }

@@ -35,6 +35,25 @@ namespace StartSize.Tests
         }
 
         [Fact]
+        public void AWidthLongerThanItsSlotShowsTheError_AndLeavesTheFileAsItWas()
+        {
+            SetDigits(A, "800");
+            byte[] before = File.ReadAllBytes(Mui);
+            OnUiThread(() =>
+            {
+                MainForm form = Open();
+                using (Dialogs dialogs = new Dialogs(Answer(DialogResult.OK)))
+                {
+                    Click(form, "applyButton");
+                    Assert.Equal(new[] { "WorkingForm: StartSize", "MessageBoxForm: " + Errors.GetString("error") + ": The width 1061 doesn't fit in three digits." }, dialogs.Seen);
+                }
+                form.Close();
+            });
+            Assert.Equal(before, File.ReadAllBytes(Mui));
+            Assert.False(File.Exists(ShutdownLog));
+        }
+
+        [Fact]
         public void CancelDuringTheCacheBuildKillsItAndWritesTheOldWidthsBack()
         {
             System.Environment.SetEnvironmentVariable("MCBUILDER_SECONDS", "5");

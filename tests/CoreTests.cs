@@ -20,6 +20,13 @@ namespace StartSize.Tests
         }
 
         [Fact]
+        public void GenerateMUIWritesAShorterWidthWithLeadingZeros()
+        {
+            StartWidthCore.Instance.GenerateMUI(300, 170, 261, 99);
+            Assert.Equal("099", Digits(Search, Paths.Generated));
+        }
+
+        [Fact]
         public void SwapStopsWhenTheFolderIsMissing()
         {
             string folder = Path.Combine(Folder, "missing");

@@ -22,7 +22,7 @@ namespace StartSize.Tests
     /// </summary>
     public abstract class Host : IDisposable
     {
-        public const int B = 246, Left = 274, Right = 304, Recent = 336, Search = 360;
+        public const int A = 232, B = 246, Left = 274, Right = 304, Recent = 336, Search = 360;
 
         protected static readonly ResourceManager Errors = new ResourceManager("StartSize.Properties.Errors", typeof(MainForm).Assembly);
         protected static readonly ResourceManager Labels = new ResourceManager("StartSize.Properties.Labels", typeof(MainForm).Assembly);
