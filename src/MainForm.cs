@@ -433,10 +433,10 @@ namespace StartSize
 
         bool settingTemplate;
 
-        string[] updateUrls = new string[] {    "http://updates1.example/MenuStart/Version.txt",
-                                                "http://updates2.example/Version.txt",
-                                                "http://updates3.example/Version.txt",
-                                                "http://updates4.example/MenuStart/Version.txt"};
+        string[] updateUrls = new string[] {    "https://updates1.example/MenuStart/Version.txt",
+                                                "https://updates2.example/Version.txt",
+                                                "https://updates3.example/Version.txt",
+                                                "https://updates4.example/MenuStart/Version.txt"};
 
         #endregion Fields
 
