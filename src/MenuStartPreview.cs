@@ -73,6 +73,9 @@ namespace StartSize
 			{
 				components.Dispose();
 			}
+			// Releases the file that Image.FromFile keeps open.
+			if (disposing)
+				userImage.Dispose();
 
 			base.Dispose(disposing);
 		}

@@ -211,10 +211,9 @@ namespace StartSize
                 WriteValue(searchWidth, buffer, position);
             //сохраняю сгенерированный фаил
 
-            FileStream file = File.Create(Paths.Generated);
             // File.Create truncates any earlier mui.tmp, so the whole buffer replaces it.
-            file.Write(buffer, 0, buffer.Length);
-            file.Close();
+            using (FileStream file = File.Create(Paths.Generated))
+                file.Write(buffer, 0, buffer.Length);
         }
 
         /// <summary>

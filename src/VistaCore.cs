@@ -37,10 +37,9 @@ namespace StartSize
                 WriteValue(leftWidth, buffer, position);
             //сохраняю сгенерированный фаил
 
-            FileStream file = File.Create(Paths.Generated);
             // Writes to the same temp path that Swap copies from.
-            file.Write(buffer, 0, buffer.Length);
-            file.Close();
+            using (FileStream file = File.Create(Paths.Generated))
+                file.Write(buffer, 0, buffer.Length);
         }
     }
 }
