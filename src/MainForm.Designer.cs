@@ -138,7 +138,7 @@ namespace StartSize
             this.rightTrackBar.Name = "rightTrackBar";
             this.rightTrackBar.TickFrequency = 10;
             this.rightTrackBar.Value = DefaultRightWidth;
-            this.rightTrackBar.ValueChanged += new System.EventHandler(this.v2TrackBar_ValueChanged);
+            this.rightTrackBar.ValueChanged += new System.EventHandler(this.rightTrackBar_ValueChanged);
             // 
             // rightLabel
             // 
@@ -159,7 +159,7 @@ namespace StartSize
             this.leftTrackBar.Name = "leftTrackBar";
             this.leftTrackBar.TickFrequency = 10;
             this.leftTrackBar.Value = DefaultLeftWidth;
-            this.leftTrackBar.ValueChanged += new System.EventHandler(this.v1TrackBar_ValueChanged);
+            this.leftTrackBar.ValueChanged += new System.EventHandler(this.leftTrackBar_ValueChanged);
             // 
             // panel1
             // 

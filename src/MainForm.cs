@@ -117,8 +117,8 @@ namespace StartSize
             recentTrackBar.Value = recent;
             searchTrackBar.Value = search;
 
-            v1TrackBar_ValueChanged(null, null);
-            v2TrackBar_ValueChanged(null, null);
+            leftTrackBar_ValueChanged(null, null);
+            rightTrackBar_ValueChanged(null, null);
             recentTrackBar_ValueChanged(null, null);
             searchTrackBar_ValueChanged(null, null);
 
@@ -327,14 +327,14 @@ namespace StartSize
             about.ShowDialog();
         }
 
-        void v1TrackBar_ValueChanged(object sender, EventArgs e)
+        void leftTrackBar_ValueChanged(object sender, EventArgs e)
         {
             leftValueLabel.Text = leftTrackBar.Value.ToString();
             menuStartPreview.LeftWidth = leftTrackBar.Value;
             UpdateTemplateComboBox();
         }
 
-        void v2TrackBar_ValueChanged(object sender, EventArgs e)
+        void rightTrackBar_ValueChanged(object sender, EventArgs e)
         {
             rightValueLabel.Text = rightTrackBar.Value.ToString();
             menuStartPreview.RightWidth = rightTrackBar.Value;
