@@ -45,23 +45,23 @@ namespace StartSize
 
             while (!sr.EndOfStream)
             {
-                string[] tA = sr.ReadLine().Split('=');
-                if (tA.Length != 2)
+                string[] nameAndWidths = sr.ReadLine().Split('=');
+                if (nameAndWidths.Length != 2)
                     continue;
-                string[] tA2 = tA[1].Split(';');
-                if (tA2.Length != 4)
+                string[] widths = nameAndWidths[1].Split(';');
+                if (widths.Length != 4)
                     continue;
                 int left;
                 int right;
                 int recent;
                 int search;
-                if (!int.TryParse(tA2[0], out left))
+                if (!int.TryParse(widths[0], out left))
                     continue;
-                if (!int.TryParse(tA2[1], out right))
+                if (!int.TryParse(widths[1], out right))
                     continue;
-                if (!int.TryParse(tA2[2], out recent))
+                if (!int.TryParse(widths[2], out recent))
                     continue;
-                if (!int.TryParse(tA2[3], out search))
+                if (!int.TryParse(widths[3], out search))
                     continue;
 
                 if (left > leftTrackBar.Maximum || left < leftTrackBar.Minimum)
@@ -73,7 +73,7 @@ namespace StartSize
                 if (search > searchTrackBar.Maximum || search < searchTrackBar.Minimum)
                     search = DefaultSearchWidth;
 
-                templatesComboBox.Items.Add(tA[0]);
+                templatesComboBox.Items.Add(nameAndWidths[0]);
                 templates.Add(new int[] { left, right, recent, search });
             }
 
@@ -138,29 +138,29 @@ namespace StartSize
 
         void UpdateControlsAvailability()
         {
-            ControlsAvailability tmp = StartWidthCore.Instance.ControlsAvailability;
+            ControlsAvailability availability = StartWidthCore.Instance.ControlsAvailability;
 
-            stateLabel.Enabled = tmp.stateComboBox;
-            stateComboBox.Enabled = tmp.stateComboBox;
+            stateLabel.Enabled = availability.stateComboBox;
+            stateComboBox.Enabled = availability.stateComboBox;
             stateComboBox.SelectedIndex = 0;
 
-            leftLabel.Enabled = tmp.left;
-            leftTrackBar.Enabled = tmp.left;
-            leftValueLabel.Enabled = tmp.left;
+            leftLabel.Enabled = availability.left;
+            leftTrackBar.Enabled = availability.left;
+            leftValueLabel.Enabled = availability.left;
 
-            rightLabel.Enabled = tmp.right;
-            rightTrackBar.Enabled = tmp.right;
-            rightValueLabel.Enabled = tmp.right;
+            rightLabel.Enabled = availability.right;
+            rightTrackBar.Enabled = availability.right;
+            rightValueLabel.Enabled = availability.right;
 
-            recentLabel.Enabled = tmp.recent;
-            recentTrackBar.Enabled = tmp.recent;
-            recentValueLabel.Enabled = tmp.recent;
-            autoRecentCheckBox.Enabled = tmp.recent;
+            recentLabel.Enabled = availability.recent;
+            recentTrackBar.Enabled = availability.recent;
+            recentValueLabel.Enabled = availability.recent;
+            autoRecentCheckBox.Enabled = availability.recent;
 
-            searchLabel.Enabled = tmp.search;
-            searchTrackBar.Enabled = tmp.search;
-            searchValueLabel.Enabled = tmp.search;
-            autoSearchCheckBox.Enabled = tmp.search;
+            searchLabel.Enabled = availability.search;
+            searchTrackBar.Enabled = availability.search;
+            searchValueLabel.Enabled = availability.search;
+            autoSearchCheckBox.Enabled = availability.search;
         }
 
         void UpdatePanelsLocation()
@@ -196,17 +196,16 @@ namespace StartSize
 
             if (templatesComboBox.Items.Contains(userTemplateName)) // overwrite
             {
-                int tmp = templatesComboBox.Items.IndexOf(userTemplateName);
-                templates[tmp][0] = leftTrackBar.Value;
-                templates[tmp][1] = rightTrackBar.Value;
-                templates[tmp][2] = recentTrackBar.Value;
-                templates[tmp][3] = searchTrackBar.Value;
-                templatesComboBox.SelectedIndex = tmp;
+                int userIndex = templatesComboBox.Items.IndexOf(userTemplateName);
+                templates[userIndex][0] = leftTrackBar.Value;
+                templates[userIndex][1] = rightTrackBar.Value;
+                templates[userIndex][2] = recentTrackBar.Value;
+                templates[userIndex][3] = searchTrackBar.Value;
+                templatesComboBox.SelectedIndex = userIndex;
             }
             else // create new
             {
-                int[] tmp = new int[] { leftTrackBar.Value, rightTrackBar.Value, recentTrackBar.Value, searchTrackBar.Value };
-                templates.Add(tmp);
+                templates.Add(new int[] { leftTrackBar.Value, rightTrackBar.Value, recentTrackBar.Value, searchTrackBar.Value });
                 templatesComboBox.Items.Add(userTemplateName);
                 templatesComboBox.SelectedIndex = templatesComboBox.Items.IndexOf(userTemplateName);
             }
@@ -246,8 +245,7 @@ namespace StartSize
             {
                 try
                 {
-                    string tmp = wc.DownloadString(updateUrl);
-                    string[] versionAndUrl = tmp.Split(';');
+                    string[] versionAndUrl = wc.DownloadString(updateUrl).Split(';');
                     if (versionAndUrl.Length != 2)
                         continue;
                     if (!versionAndUrl[1].StartsWith("http://"))
@@ -520,7 +518,7 @@ namespace StartSize
             {
                 // 230 / 150
                 // 1,533333 * x + 0,5
-                return (int)((1.533333 * (double)rightTrackBar.Value) + 0.5);
+                return (int)((1.533333 * rightTrackBar.Value) + 0.5);
             }
         }
 
