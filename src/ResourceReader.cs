@@ -95,16 +95,16 @@ namespace StartSize
         }
 
         /// <summary>
-        /// Reads lenght characters of two bytes each from byte offset seek, keeping only the first
+        /// Reads length characters of two bytes each from byte offset seek, keeping only the first
         /// byte of each pair. For example, bytes 32 00 35 00 30 00 give "250", which becomes 250.
         /// Returns 0 if the file is absent or any character is not a digit.
         /// </summary>
-        private int ReadValue(string file, int seek, int lenght)
+        private int ReadValue(string file, int seek, int length)
         {
             if (!File.Exists(file)) return 0;
             FileStream f = File.OpenRead(file);
-            char[] chars = new char[lenght];
-            byte[] bytes = new byte[lenght * 2];
+            char[] chars = new char[length];
+            byte[] bytes = new byte[length * 2];
             f.Seek(seek, SeekOrigin.Begin);
             f.Read(bytes, 0, bytes.Length);
             for (int i = 0; i < chars.Length; i++)

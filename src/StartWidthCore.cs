@@ -191,10 +191,10 @@ namespace StartSize
             Byte[] buffer = ResourceReader.Instance.Info.AeroMsstylesMui;
 
             //узнаю ширину кнопки
-            int oldLeftWidth = ReadValue(buffer, ResourceReader.Instance.Info.AIndexes[0], 3);
+            int buttonWidth = ReadValue(buffer, ResourceReader.Instance.Info.AIndexes[0], 3);
             //и вычисляю ширину кнопки из новой ширины
             foreach (int position in ResourceReader.Instance.Info.BIndexes)
-                WriteValue(leftWidth + oldLeftWidth, buffer, position);
+                WriteValue(leftWidth + buttonWidth, buffer, position);
             //заменяю ширину меню
             foreach (int position in ResourceReader.Instance.Info.LeftWidthIndexes)
                 WriteValue(leftWidth, buffer, position);
@@ -235,31 +235,31 @@ namespace StartSize
         /// <summary>
         /// Reads from file number.
         /// </summary>
-        protected int ReadValue(Byte[] buffer, int startIndex, int lenght)
+        protected int ReadValue(Byte[] buffer, int startIndex, int length)
         {
             // Reads the low byte of each UTF-16 character: length 3 at offset 10 reads bytes 10,
             // 12 and 14. Non-digit bytes make Int32.Parse throw.
-            char[] numbers = new char[lenght];
-            for (int i = 0; i < lenght; i++)
+            char[] numbers = new char[length];
+            for (int i = 0; i < length; i++)
                 numbers[i] = (char)buffer[i * 2 + startIndex];
             return Int32.Parse(new string(numbers));
         }
 
         private DirectoryEntry FindGroup(string groupName)
         {
-            DirectoryEntry Directory = new DirectoryEntry("WinNT://" + Environment.MachineName + ",Computer");
-            DirectoryEntry Group = null;
+            DirectoryEntry computer = new DirectoryEntry("WinNT://" + Environment.MachineName + ",Computer");
+            DirectoryEntry group = null;
             try
             {
                 // Find throws COMException when no such group exists, so this method returns null
                 // instead.
-                Group = Directory.Children.Find(groupName, "group");
+                group = computer.Children.Find(groupName, "group");
             }
             catch (COMException)
             {
-                return null; ;
+                return null;
             }
-            return Group;
+            return group;
         }
 
         private static string GetObjectString(object o)

@@ -28,10 +28,10 @@ namespace StartSize
             Byte[] buffer = ResourceReader.Instance.Info.AeroMsstylesMui;
 
             //узнаю ширину кнопки
-            int oldLeftWidth = ReadValue(buffer, ResourceReader.Instance.Info.AIndexes[0], 3);
+            int buttonWidth = ReadValue(buffer, ResourceReader.Instance.Info.AIndexes[0], 3);
             //и вычисляю ширину кнопки из новой ширины
             foreach (int position in ResourceReader.Instance.Info.BIndexes)
-                WriteValue(leftWidth + oldLeftWidth, buffer, position);
+                WriteValue(leftWidth + buttonWidth, buffer, position);
             //заменяю ширину меню
             foreach (int position in ResourceReader.Instance.Info.LeftWidthIndexes)
                 WriteValue(leftWidth, buffer, position);
