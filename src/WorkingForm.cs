@@ -67,12 +67,12 @@ namespace StartSize
 
 		private bool RunMcbuilder()
 		{
-			ProcessStartInfo psiOpt = new ProcessStartInfo();
-			psiOpt.WindowStyle = ProcessWindowStyle.Hidden;
+			ProcessStartInfo psi = new ProcessStartInfo();
+			psi.WindowStyle = ProcessWindowStyle.Hidden;
 			// Started with its window hidden, and found through the search path.
-			psiOpt.FileName = "mcbuilder";
+			psi.FileName = "mcbuilder";
 
-			process = Process.Start(psiOpt);
+			process = Process.Start(psi);
 			if (process != null)
 			{
 				process.WaitForExit();
