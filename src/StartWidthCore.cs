@@ -105,7 +105,7 @@ namespace StartSize
                 // The group name differs by system language, and icacls needs the name in the
                 // local form, so the well-known SID is translated.
                 SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.BuiltinAdministratorsSid, null);
-                return ((NTAccount)sid.Translate(typeof(NTAccount))).ToString();
+                return sid.Translate(typeof(NTAccount)).ToString();
             }
         }
 
